@@ -9,7 +9,7 @@ public class PreviousSceneStore : MonoBehaviour
     static string lastScene;
     static string currentScene;
 
-    void awake()
+    void Awake()
     {
         DontDestroyOnLoad(gameObject);        
     }

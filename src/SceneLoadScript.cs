@@ -11,7 +11,6 @@ public class SceneLoadScript : MonoBehaviour
     {
 
         string scene = lastScene.name;
-        PlayerPrefs.SetString("lastScene", "lastSceneName");
         
     }
 
