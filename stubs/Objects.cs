@@ -165,6 +165,8 @@ namespace UnityEngine
             set { localPosition = parent == null ? value : value - parent.position; }
         }
 
+        public int childCount => children.Count;
+
         public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform p) { SetParent(p, true); }
