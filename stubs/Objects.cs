@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: objects, components and transforms, kept as plain data.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -24,9 +25,9 @@ namespace UnityEngine
             var copies = new Dictionary<Object, Object>();
             GameObject copy = Copy(source, null, copies);
             copy.name = source.name + "(Clone)";
-            foreach (Object item in copies.Values)
+            foreach (Component item in copies.Values.OfType<Component>())
             {
-                for (System.Type type = item.GetType(); item is Component && type != typeof(Component); type = type.BaseType)
+                for (System.Type type = item.GetType(); type != typeof(Component); type = type.BaseType)
                 {
                     foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
