@@ -16,7 +16,7 @@ public class PreviousSceneStore : MonoBehaviour
 
     public void ChangeScene (string sceneName)
     {
-        lastScene = currentScene;
+        lastScene = currentScene ?? SceneManager.GetActiveScene().name;
         currentScene = sceneName;
         SceneManager.LoadScene(currentScene);
         print(currentScene);

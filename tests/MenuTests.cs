@@ -148,9 +148,11 @@ public class MenuTests : EngineTest
 
         PreviousSceneStore store = Make("Store").AddComponent<PreviousSceneStore>();
         store.ChangeScene("Game");
+        store.LoadLastScene();
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         store.ChangeScene("Credits");
         store.LoadLastScene();
-        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         store.LoadLastScene();
         Assert.Equal("Credits", SceneManager.GetActiveScene().name);
     }
