@@ -9,9 +9,6 @@ public class SceneLoadScript : MonoBehaviour
 
     void Start()
     {
-
-        string scene = lastScene.name;
-        
     }
 
     /// <summary>
