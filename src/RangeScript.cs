@@ -16,7 +16,7 @@ public class RangeScript : MonoBehaviour
     {
         spriteRenderer = transform.GetComponent<SpriteRenderer>();
 
-        targetPos = transform.parent.GetChild(0).GetComponent<Transform>();
+        targetPos = transform.parent.GetChild(0);
 
         // The ring is twice the sibling's scale.
         transform.localScale = targetPos.localScale * 2;

@@ -19,8 +19,8 @@ public class ShadowScript : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {
-        Vector2 newTransform = new Vector2(enemyPos.transform.position.x + offset, enemyPos.transform.position.y - offset);          
-        transform.position = newTransform;
+        Vector2 newPosition = new Vector2(enemyPos.position.x + offset, enemyPos.position.y - offset);          
+        transform.position = newPosition;
 
         transform.rotation = enemyPos.rotation;
         transform.localScale = enemyPos.localScale;
