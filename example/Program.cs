@@ -11,10 +11,10 @@ SceneManager.LoadScene("Game");
 var scene = new GameScene();
 Frames(1, 0.02f);
 
-Step("1  menu opens");
+Step("menu opens");
 Say($"active: {scene.ActiveCanvases()}; TouchCtrl enabled: {scene.player.GetComponent<TouchCtrl>().enabled}");
 
-Step("7  settings switches");
+Step("settings switches");
 scene.start.Settings();
 Settings settings = scene.settings;
 settings.SoundFXOnOff();
@@ -27,11 +27,11 @@ Say($"Music stored {PlayerPrefs.GetInt("Music", -1)}, Vibrations stored {PlayerP
 scene.start.ExitSettings();
 Say($"active: {scene.ActiveCanvases()}");
 
-Step("1  StartGame (first start)");
+Step("StartGame (first start)");
 scene.start.StartGame();
 Say($"active: {scene.ActiveCanvases()}; TouchCtrl enabled: {scene.player.GetComponent<TouchCtrl>().enabled}; sounds {Sounds()}");
 
-Step("2, 5  the player touches two targets");
+Step("the player touches two targets");
 GameObject target = GameScene.Make("Target"); target.tag = "Target";
 Collider2D targetCollider = target.AddComponent<CircleCollider2D>();
 for (int i = 0; i < 2; i++)
@@ -44,7 +44,7 @@ Say($"popup: \"{scene.canvasFGGeneral.transform.GetChild(0).GetComponent<PopUpTe
 Frames(60, 0.02f);
 Say($"popup after its 1 s clip: {(scene.canvasFGGeneral.transform.childCount == 0 ? "gone" : "still there")}");
 
-Step("8  a power-up pickup");
+Step("a power-up pickup");
 GameObject pickupRoot = GameScene.Make("PowerUpRoot");
 GameObject pickup = GameScene.Make("PowerUp", pickupRoot);
 PowerUpDecider decider = pickup.AddComponent<PowerUpDecider>();
@@ -59,7 +59,7 @@ Say($"after 11 s (4.4 s or more in scaled time): pickup {(GameObject.Find("Power
 Frames(30, 1f);
 Say($"effect off: forceMagnitude {effector.forceMagnitude}, localScale {scene.playerCtrlEffectors.transform.localScale}, timeScale {Time.timeScale}");
 
-Step("9-12  enemies, targets, ring, shadow and effects over frames");
+Step("enemies, targets, ring, shadow and effects over frames");
 DynamicSize.multiplier = 2f;
 GameObject enemy = GameScene.Make("Enemy"); enemy.tag = "Enemy";
 Rigidbody2D enemyBody = enemy.AddComponent<Rigidbody2D>();
@@ -98,22 +98,22 @@ Say($"enemies in ring {range.onTrigger}, ring alpha {ringSprite.color.a:F2}, rin
 Say($"target at {moving.transform.position}, shadow at {shadow.transform.position}, rotation {shadow.transform.rotation}, scale {shadow.transform.localScale}");
 Say($"after 1 s: PFX {(GameObject.Find("PFX") == null ? "gone" : "there")}, score text {(GameObject.Find("ScoreText") == null ? "gone" : "there")}");
 
-Step("13  a bounce, then another 0.2 s later");
+Step("a bounce, then another 0.2 s later");
 scene.player.SendMessage("OnCollisionEnter2D", new Collision2D());
 Frames(1, 0.2f);
 scene.player.SendMessage("OnCollisionEnter2D", new Collision2D());
 Say($"sounds {Sounds()}");
 
-Step("2, 3  the player touches a mine");
+Step("the player touches a mine");
 scene.player.SendMessage("OnTriggerEnter2D", enemy.GetComponent<CircleCollider2D>());
 Say($"gameOver {CollisionDetect.gameOver}; headline \"{scene.newHighScoreScript.newHigh.text}\", score {scene.newHighScoreScript.txtHighScorePanel.text}; active: {scene.ActiveCanvases()}");
 
-Step("4  a name is saved");
+Step("a name is saved");
 scene.newHighScoreScript.txtNameHighScorePanel.text = "ANNA";
 scene.newHighScorePanel.SaveNewScore();
 Say($"\"scoreboard\" {PlayerPrefs.GetString("scoreboard")}; rank of a 1: {ScoreboardManager.GetRankForScore(1)}; active: {scene.ActiveCanvases()}");
 
-Step("1, 4  back to the menu, the scoreboard, and back");
+Step("back to the menu, the scoreboard, and back");
 scene.start.MainMenu();
 Say($"MainMenu: active: {scene.ActiveCanvases()}; \"GoBack\" {PlayerPrefs.GetString("GoBack")}");
 scene.start.ScoreBoard();
@@ -129,12 +129,12 @@ Say($"back: active: {scene.ActiveCanvases()}; \"GoBack\" {PlayerPrefs.GetString(
 scene.start.GetGoBackScene();
 Say($"back again: active: {scene.ActiveCanvases()}");
 
-Step("14  the rate pop-up is answered");
+Step("the rate pop-up is answered");
 RateThisApp rate = scene.ratePopUp.AddComponent<RateThisApp>();
 rate.RateApp();
 Say($"\"Rate\" {PlayerPrefs.GetInt("Rate", 0)}, opened {Application.openedURL}, pop-up shown {scene.ratePopUp.activeSelf}");
 
-Step("15  a scene switch and back");
+Step("a scene switch and back");
 SceneLoadScript sceneLoad = GameScene.Make("SceneLoad").AddComponent<SceneLoadScript>();
 PreviousSceneStore store = GameScene.Make("SceneStore").AddComponent<PreviousSceneStore>();
 Frames(1, 0.02f);
@@ -148,7 +148,7 @@ store.LoadLastScene();
 store.LoadLastScene();
 Say($"active scene: {SceneManager.GetActiveScene().name}");
 
-Step("1, 2, 5  StartGame again resets the round through Retry");
+Step("StartGame again resets the round through Retry");
 scene.start.StartGame();
 Say($"gameOver {CollisionDetect.gameOver}, scoreValue {scene.collisionDetect.scoreValue}, reTry {CollisionDetect.reTry}; active: {scene.ActiveCanvases()}; sounds {Sounds()}");
 scene.player.SendMessage("OnTriggerEnter2D", targetCollider);
@@ -156,14 +156,14 @@ scene.player.SendMessage("OnTriggerEnter2D", targetCollider);
 scene.player.SendMessage("OnTriggerEnter2D", targetCollider);
 Say($"three targets: scoreValue {scene.collisionDetect.scoreValue}, \"HighScore\" {PlayerPrefs.GetInt("HighScore", 0)}, sounds {Sounds()}");
 
-Step("1  the scene is loaded again while reTry is set");
+Step("the scene is loaded again while reTry is set");
 scene.start.LoadScene("Game");
 Engine.Clear();
 scene = new GameScene();
 Frames(1, 0.02f);
 Say($"active: {scene.ActiveCanvases()}; TouchCtrl enabled: {scene.player.GetComponent<TouchCtrl>().enabled}; board loaded: {ScoreboardManager.scoreBoard.items.Length} entries");
 
-Step("6  the reset button");
+Step("the reset button");
 GameScene.Make("Reset").AddComponent<ResetHighScore>().Reset();
 Say($"\"HighScore\" present {PlayerPrefs.HasKey("HighScore")}, \"scoreboard\" present {PlayerPrefs.HasKey("scoreboard")}");
 
@@ -179,6 +179,6 @@ static void Frames(int count, float seconds)
     for (int i = 0; i < count; i++) { Engine.RunFrame(seconds); }
 }
 
-static void Step(string title) { Console.WriteLine($"\n== job {title}"); }
+static void Step(string title) { Console.WriteLine($"\n== {title}"); }
 
 static void Say(string line) { Console.WriteLine("   " + line); }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1, 7, 14 and 15: menu screens, settings switches, the rate prompt, scene switching.</summary>
+/// <summary>Menu screens, settings switches, the rate prompt, scene switching.</summary>
 public class MenuTests : EngineTest
 {
     ManagerStartScript Menu(Round round)

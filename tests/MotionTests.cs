@@ -2,7 +2,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 13: movers, the range ring, the shadow, short-lived effects, the bounce sound.</summary>
+/// <summary>Movers, the range ring, the shadow, short-lived effects, the bounce sound.</summary>
 public class MotionTests : EngineTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 2 to 6 and 8: a round, its headline, the scoreboard, the personal best, reset, power-ups.</summary>
+/// <summary>A round, its headline, the scoreboard, the personal best, reset, power-ups.</summary>
 public class RoundTests : EngineTest
 {
     static void Board(params int[] scores)
